@@ -54,5 +54,6 @@ public class PauseMenuController : MonoBehaviour
     public void OpenSettings() 
     {
         print ("Open Settings Menu");
+        settingsMenuUI.SetActive(true);
     }
 }

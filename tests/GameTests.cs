@@ -154,4 +154,15 @@ public class GameTests
         Assert.False(Find("PausePanel").activeSelf);
         Assert.Equal(1, Time.timeScale);
     }
+
+    [Fact]
+    public void SettingsShowsItsPanelAndSetsTheMixersVolume()
+    {
+        Run("play", "escape", "settings");
+        Assert.True(Find("SettingsPanel").activeSelf);
+        Run("volume -20");
+        Assert.Equal(-20, Game.mixer.exposed["volume"]);
+        Run("resume");
+        Assert.False(Find("SettingsPanel").activeSelf);
+    }
 }
