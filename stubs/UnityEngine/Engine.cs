@@ -174,7 +174,8 @@ public static class Engine
     static void Physics()
     {
         var active = objects.Where(o => o.activeSelf).ToList();
-        // A unit box round each position; OnTriggerEnter goes to both sides in the frame they start to overlap.
+        // A unit box round each position as the last frame left it; OnTriggerEnter goes to both sides in the frame
+        // they start to overlap. Then the bodies fall and move.
         var colliders = active.Select(o => o.GetComponent<Collider>()).Where(c => c != null).ToList();
         var now = new HashSet<(Collider, Collider)>();
         foreach (var a in colliders)
