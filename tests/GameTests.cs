@@ -25,14 +25,19 @@ public class GameTests
 
     static List<GameObject> Spawned(string prefab) => Engine.objects.Where(o => o.name == prefab + "(Clone)").ToList();
 
-    // Waits for the next spawn of the prefab and moves it onto the target for one frame.
+    // Moves the object onto the target for one frame.
+    static GameObject Onto(GameObject obj, GameObject target)
+    {
+        obj.transform.position = target.transform.position;
+        Run("wait 0.02");
+        return obj;
+    }
+
+    // Waits for the next spawn of the prefab and moves it onto the target.
     static GameObject HitWith(string prefab, GameObject target)
     {
         Run("wait 3.1");
-        var spawned = Spawned(prefab).Last();
-        spawned.transform.position = target.transform.position;
-        Run("wait 0.02");
-        return spawned;
+        return Onto(Spawned(prefab).Last(), target);
     }
 
     [Fact]
@@ -105,10 +110,7 @@ public class GameTests
         var onPlayer = HitWith("Coin", player);
         Assert.Equal(1, player.GetComponent<BoxBehavior>().numCoins);
         Assert.DoesNotContain(onPlayer, Engine.objects);
-        var onFireball = Spawned("Coin")[0];
-        onFireball.transform.position = Spawned("Fireball")[0].transform.position;
-        Run("wait 0.02");
-        Assert.Contains(onFireball, Engine.objects);
+        Assert.Contains(Onto(Spawned("Coin")[0], Spawned("Fireball")[0]), Engine.objects);
     }
 
     [Fact]
