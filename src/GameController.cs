@@ -33,7 +33,7 @@ public class GameController : MonoBehaviour
             fireballTimeElapsed = 0;
 
             //generate a new object
-            GameObject newFireBall = Instantiate(fireballPrefab) as GameObject;
+            GameObject newFireBall = Instantiate(fireballPrefab);
 
             //get the x and z position of the origional object
             float xValue = newFireBall.transform.position.x;
@@ -59,7 +59,7 @@ public class GameController : MonoBehaviour
             goodStuffTimeElapsed = 0;
 
             //generate a new object
-            GameObject newGoodStuff = Instantiate(goodStuffPrefab) as GameObject;
+            GameObject newGoodStuff = Instantiate(goodStuffPrefab);
 
             //get the x and z position of the origional object
             float xValue = newGoodStuff.transform.position.x;
